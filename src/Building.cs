@@ -197,11 +197,6 @@ namespace wpf_basic_menu
             if (type == EnumBorderType.Wall)
                 return false;
 
-            // Door borders block passage for everyone, the same as walls; the person value is not
-            // used here.
-            if (type == EnumBorderType.Door)
-                return false;
-
             return true;
         }
 

@@ -853,7 +853,7 @@ namespace wpf_basic_menu
             if (textBoxFloor.Text != null)
             {
                 // add block to the designed buildingEdit
-                buildingEdit.building[int.Parse(textBoxFloor.Text), row, column] = new Block(block.blockType, block.borders);
+                buildingEdit.building[int.Parse(textBoxFloor.Text), row, column] = new Block(block.blockType, block.borders.ToArray());
             }
 
             // delete earlier versions of blocks
@@ -1149,40 +1149,18 @@ namespace wpf_basic_menu
         {
             try
             {
-                JsonBuilding jsonBuilding;
-
                 // The file name is whatever is in textBoxLoad, with ".json" added. A missing file
                 // ends up in the message box below.
-                using (StreamReader file = System.IO.File.OpenText(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.SAVE_BUILDING_PATH, textBoxLoad.Text.ToString() + ".json")))
-                {
+                Building loadedBuilding = utils.LoadBuilding(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.SAVE_BUILDING_PATH, textBoxLoad.Text.ToString() + ".json"));
 
-                    JsonSerializer serializer = new JsonSerializer();
-                    jsonBuilding = (JsonBuilding)serializer.Deserialize(file, typeof(JsonBuilding));
-                }
+                // The sizes go into the text boxes first: their TextChanged handler replaces
+                // buildingEdit with an empty building.
+                textBoxRows.Text = loadedBuilding.y_size.ToString();
+                textBoxColumns.Text = loadedBuilding.x_size.ToString();
 
+                buildingEdit = loadedBuilding;
 
-
-                buildingEdit = new Building(jsonBuilding.f, jsonBuilding.y, jsonBuilding.x);
-                buildingEdit.start = jsonBuilding.start;
-
-                // Blocks are taken from the end of the list and placed at their stored f, y and x.
-                // The list is emptied as this goes, so jsonBuilding.blocks cannot be reused
-                // afterwards.
-                while (jsonBuilding.blocks.Count() > 0)
-                {
-                    Block oldBlock = jsonBuilding.blocks.ElementAt(jsonBuilding.blocks.Count() - 1);
-                    Block newBlock = new Block(oldBlock.blockType, oldBlock.borders);
-
-                    // Coordinates outside the new building's size throw an exception and stop the
-                    // load; the error message is shown.
-                    buildingEdit.building[oldBlock.f, oldBlock.y, oldBlock.x] = newBlock;
-                    jsonBuilding.blocks.RemoveAt(jsonBuilding.blocks.Count() - 1);
-                }
-
-                textBoxRows.Text = jsonBuilding.y.ToString();
-                textBoxColumns.Text = jsonBuilding.x.ToString();
-
-                ChangeRowsAndColsGridbuildingEdit(jsonBuilding.y, jsonBuilding.x);
+                ChangeRowsAndColsGridbuildingEdit(loadedBuilding.y_size, loadedBuilding.x_size);
 
                 textBoxFloor.Text = 0.ToString();
 

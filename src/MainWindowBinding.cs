@@ -197,9 +197,7 @@ namespace wpf_basic_menu
                 if (mimageNFCGifPath != value)
                 {
                     mimageNFCGifPath = value;
-                    // The event name "image_NFC_gif" differs from the property name
-                    // imageNFCGifPath, so a binding to imageNFCGifPath is not told of this change.
-                    this.PropertyChanged(this, new PropertyChangedEventArgs("image_NFC_gif"));
+                    this.PropertyChanged(this, new PropertyChangedEventArgs("imageNFCGifPath"));
                 }
             }
         }

@@ -1,12 +1,71 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows;
+using Newtonsoft.Json;
+using Utils.SerialPort;
 
 namespace wpf_basic_menu
 {
     class utils
     {
+        /// <summary>
+        /// Load building saved by the editor.
+        /// </summary>
+        /// <param name="path">Path of the json file.</param>
+        /// <returns>Building with its start and blocks.</returns>
+        public static Building LoadBuilding(string path)
+        {
+            JsonBuilding jsonBuilding;
+
+            using (StreamReader file = System.IO.File.OpenText(path))
+            {
+
+                JsonSerializer serializer = new JsonSerializer();
+                jsonBuilding = (JsonBuilding)serializer.Deserialize(file, typeof(JsonBuilding));
+            }
+
+
+
+            Building building = new Building(jsonBuilding.f, jsonBuilding.y, jsonBuilding.x);
+            building.start = jsonBuilding.start;
+
+            // Blocks are taken from the end of the list and placed at their stored f, y and x.
+            // The list is emptied as this goes, so jsonBuilding.blocks cannot be reused
+            // afterwards.
+            while (jsonBuilding.blocks.Count() > 0)
+            {
+                Block oldBlock = jsonBuilding.blocks.ElementAt(jsonBuilding.blocks.Count() - 1);
+                Block newBlock = new Block(oldBlock.blockType, oldBlock.borders);
+
+                // Coordinates outside the new building's size throw an exception and stop the
+                // load.
+                building.building[oldBlock.f, oldBlock.y, oldBlock.x] = newBlock;
+                jsonBuilding.blocks.RemoveAt(jsonBuilding.blocks.Count() - 1);
+            }
+
+            return building;
+        }
+
+        /// <summary>
+        /// Send path to the device on serial port COM_NUMBER: building id bytes and compressed path.
+        /// </summary>
+        /// <param name="path"></param>
+        /// <returns>False when the port can't be opened or written.</returns>
+        public static bool SendPath(List<(int, int, int)> path)
+        {
+            if (!MySerialPort.Open(GlobConst.COM_NUMBER))
+                return false;
+
+            List<byte> paket = new() { GlobConst.BUILDING_ID_ST_BYTE, GlobConst.BUILDING_ID_SC_BYTE };
+            paket.AddRange(CompressPath(path));
+            bool sent = MySerialPort.WriteBytesAsAsciiHexPaket(paket.ToArray(), 0, paket.Count);
+
+            MySerialPort.Close();
+            return sent;
+        }
+
         /// <summary>
         /// Compress path from Turtle-format.
         /// </summary>
