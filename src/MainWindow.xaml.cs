@@ -699,6 +699,9 @@ namespace wpf_basic_menu
 
         public void ExampleUpdateLayout()
         {
+            // The preview is drawn anew each time, so the icons of the previous example go first.
+            gridBlockExample.Children.Clear();
+
             // Wall thickness is a fixed fraction of the preview height. Only Wall edges get a
             // thickness; Door edges are drawn as a rotated image instead.
             int thickness = (int)(gridBlockExample.ActualHeight / GlobConst.BORDER_THICKNESS);
@@ -1139,7 +1142,14 @@ namespace wpf_basic_menu
         /// </summary>
         private void ButtonSaveBuilding_Click(object sender, RoutedEventArgs e)
         {
-            SaveBuilding();
+            try
+            {
+                SaveBuilding();
+            }
+            catch (Exception err)
+            {
+                MessageBox.Show(err.Message);
+            }
         }
 
         /// <summary>

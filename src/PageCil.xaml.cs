@@ -114,8 +114,8 @@ namespace wpf_basic_menu
             }
         }
         /// <summary>
-        /// Maps compass letters to sides: J→Down, S→Up, Z→Left, V→Right. Any other letter shows a
-        /// message and returns Reserved, which is still stored as the goal.
+        /// Maps compass letters to sides: J→Down, S→Up, Z→Left, V→Right. Any other letter throws,
+        /// so the goal is not stored and the caller shows its error message.
         /// </summary>
         public EnumSide String2Side(string str)
         {
@@ -137,8 +137,7 @@ namespace wpf_basic_menu
             }
             else
             {
-                MessageBox.Show("Wrong goal SIDE written.");
-                return EnumSide.Reserved;
+                throw new FormatException("Wrong goal SIDE written.");
             }
         }
 
@@ -185,6 +184,7 @@ namespace wpf_basic_menu
             // Sets a literal prefix instead of CURRENT_PATH_NAME_STRING, so the back button's
             // rebuild relies on both matching.
             binding.current_path = @"Současná cesta: ";
+            mainWindowPtr.buttonTargetBack.IsEnabled = false;
 
             OpenCSVDirectory(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.TARGETS_ROOT_PATH, GlobConst.ROOT_EXCEL_NAME));
         }

@@ -76,6 +76,10 @@ namespace wpf_basic_menu
             List<(int, int, int)> list = path.ToList();
             List<byte> newPath = new();
 
+            // A path of one cell (the goal is the start) or none has no step to compress.
+            if (list.Count < 2)
+                return newPath;
+
             var previousCoord = list[0];
             var currentCoord = list[1];
             // The first cell is dropped because decompression takes the start cell separately.

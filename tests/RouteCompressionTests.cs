@@ -27,5 +27,12 @@ namespace wpf_basic_menu.Tests
             Assert.Equal(new List<byte> { ((int)EnumSide.Right << 5) | 31, ((int)EnumSide.Right << 5) | 9 }, compressed);
             Assert.Equal(route, utils.DecompressPath(compressed, route[0]));
         }
+
+        [Fact]
+        public void RouteWithoutAStepCompressesToNothing()
+        {
+            Assert.Empty(utils.CompressPath(new List<(int, int, int)> { (0, 8, 2) }));
+            Assert.Empty(utils.CompressPath(new List<(int, int, int)>()));
+        }
     }
 }

@@ -136,20 +136,23 @@ namespace FrameworkClasses.Common.WIN
 
 
 
-        // uložení do souboru
-        using (var stream = File.Open(saveFileDialog.FileName, FileMode.Create))
+        try
         {
-          png.Save(stream);
+          // uložení do souboru
+          using (var stream = File.Open(saveFileDialog.FileName, FileMode.Create))
+          {
+            png.Save(stream);
+          }
         }
-
-
-        // vracím nastavení
-        element.LayoutTransform = oldTransform;
-        // Restores the on-screen look; an exception while saving would skip this and leave the
-        // element scaled.
-        element.HorizontalAlignment = oldHorizontalAlignment;
-        element.VerticalAlignment = oldVerticalAlignment;
-        element.UpdateLayout();
+        finally
+        {
+          // vracím nastavení
+          element.LayoutTransform = oldTransform;
+          // Restores the on-screen look, also when saving throws.
+          element.HorizontalAlignment = oldHorizontalAlignment;
+          element.VerticalAlignment = oldVerticalAlignment;
+          element.UpdateLayout();
+        }
       }  // konec uložení do souboru
 
 
