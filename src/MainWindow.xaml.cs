@@ -148,9 +148,6 @@ namespace wpf_basic_menu
                 // Create default block.
                 blockExample = new Block(EnumBlockType.Empty, new EnumBorderType[] { EnumBorderType.None, EnumBorderType.Wall, EnumBorderType.None, EnumBorderType.None, EnumBorderType.Wall, EnumBorderType.Wall, EnumBorderType.None });
 
-                var height = gridBuildingEdit.ActualHeight;
-                var height2 = gridBuildingEdit.ActualHeight;
-
                 ExampleUpdateLayout();
             }
             catch { }
@@ -246,7 +243,7 @@ namespace wpf_basic_menu
         private void Click_Next(object sender, RoutedEventArgs e)
         {
             // Move page forward
-            current_page = (EnumCurrentPage)current_page + 1;
+            current_page = current_page + 1;
 
             // Set visibility and loaded page to current one
             buttonNext.IsEnabled = true;
@@ -311,7 +308,7 @@ namespace wpf_basic_menu
         private void Click_Back(object sender, RoutedEventArgs e)
         {
             // Move page backward
-            current_page = (EnumCurrentPage)current_page - 1;
+            current_page = current_page - 1;
 
             // Set visibility and loaded page to current one
             buttonNext.IsEnabled = true;
@@ -525,8 +522,6 @@ namespace wpf_basic_menu
         private void buildingGridEditVersion_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Point p = e.GetPosition(gridBuildingEdit);
-
-            TransformCoordinates(p);
 
             // The result is {column, row}, which is why CreateBlock below receives index 1 as the
             // row and index 0 as the column.
@@ -1161,7 +1156,7 @@ namespace wpf_basic_menu
             {
                 // The file name is whatever is in textBoxLoad, with ".json" added. A missing file
                 // ends up in the message box below.
-                Building loadedBuilding = utils.LoadBuilding(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.SAVE_BUILDING_PATH, textBoxLoad.Text.ToString() + ".json"));
+                Building loadedBuilding = utils.LoadBuilding(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.SAVE_BUILDING_PATH, textBoxLoad.Text + ".json"));
 
                 // The sizes go into the text boxes first: their TextChanged handler replaces
                 // buildingEdit with an empty building.
@@ -1206,7 +1201,7 @@ namespace wpf_basic_menu
             }
             JsonBuilding jsonBuilding = new JsonBuilding(list, buildingEdit.floors, buildingEdit.y_size, buildingEdit.x_size, buildingEdit.start);
             // File.CreateText overwrites any existing file with the same name without asking.
-            using (StreamWriter file = File.CreateText(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.SAVE_BUILDING_PATH, textBoxSave.Text.ToString() + ".json")))
+            using (StreamWriter file = File.CreateText(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.SAVE_BUILDING_PATH, textBoxSave.Text + ".json")))
             {
                 JsonSerializer serializer = new JsonSerializer();
                 serializer.Serialize(file, jsonBuilding);
