@@ -226,7 +226,7 @@ namespace wpf_basic_menu
             var rectangles = new[] { recIntro, recLimitation, recGoal, recbuilding };
 
             // For all rectangles, set rect fill, rect stroke etc.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < rectangles.Length; i++)
             {
                 rectangles[i].Fill = GlobConst.COLOR_RECTANGLE_BACKGROUND;
                 rectangles[i].StrokeThickness = 1;
@@ -720,7 +720,7 @@ namespace wpf_basic_menu
             {
                 Image door_top = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildrenExample(door_top, 0);
             }
@@ -728,7 +728,7 @@ namespace wpf_basic_menu
             {
                 Image door_right = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildrenExample(door_right, 90);
 
@@ -737,7 +737,7 @@ namespace wpf_basic_menu
             {
                 Image door_down = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildrenExample(door_down, 180);
             }
@@ -745,7 +745,7 @@ namespace wpf_basic_menu
             {
                 Image door_left = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildrenExample(door_left, 270);
             }
@@ -886,7 +886,7 @@ namespace wpf_basic_menu
             {
                 Image door_top = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildren(door_top, newBorder, 0, row, column);
 
@@ -895,7 +895,7 @@ namespace wpf_basic_menu
             {
                 Image door_right = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildren(door_right, newBorder, 90, row, column);
             }
@@ -903,7 +903,7 @@ namespace wpf_basic_menu
             {
                 Image door_down = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildren(door_down, newBorder, 180, row, column);
             }
@@ -911,7 +911,7 @@ namespace wpf_basic_menu
             {
                 Image door_left = new Image()
                 {
-                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, "images\\blocks\\door.png"))),
+                    Source = new BitmapImage(new Uri(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.IMAGE_DOOR_PATH))),
                 };
                 ImageAddChildren(door_left, newBorder, 270, row, column);
             }

@@ -181,9 +181,7 @@ namespace wpf_basic_menu
         {
             directory_path.Clear();
             directory_path.Add(GlobConst.ROOT_EXCEL_NAME);
-            // Sets a literal prefix instead of CURRENT_PATH_NAME_STRING, so the back button's
-            // rebuild relies on both matching.
-            binding.current_path = @"Současná cesta: ";
+            binding.current_path = GlobConst.CURRENT_PATH_NAME_STRING;
             mainWindowPtr.buttonTargetBack.IsEnabled = false;
 
             OpenCSVDirectory(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.TARGETS_ROOT_PATH, GlobConst.ROOT_EXCEL_NAME));
