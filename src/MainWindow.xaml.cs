@@ -551,11 +551,11 @@ namespace wpf_basic_menu
                 }
                 else
                 {
-                    int last_row = (int)(p.X / (gridBuildingEdit.ActualWidth / gridBuildingColumns.Count()));
-                    int last_column = (int)(p.Y / (gridBuildingEdit.ActualHeight / gridbuildingRows.Count()));
+                    int last_column = (int)(p.X / (gridBuildingEdit.ActualWidth / gridBuildingColumns.Count()));
+                    int last_row = (int)(p.Y / (gridBuildingEdit.ActualHeight / gridbuildingRows.Count()));
 
                     // Create room 
-                    CreateRoom(0, first_click_row, first_click_column, last_column - first_click_row, last_row - first_click_column);
+                    CreateRoom(0, first_click_row, first_click_column, last_row - first_click_row, last_column - first_click_column);
 
                     is_first_click = true;
                 }

@@ -16,7 +16,7 @@ namespace wpf_basic_menu
         public event PropertyChangedEventHandler PropertyChanged = delegate { };
 
         private string mlimitation;
-        private EnumPersonLimitation mlimitatation_enum;
+        private EnumPersonLimitation mlimitation_enum;
         private string mtarget;
         private System.Windows.Visibility mtarget_controls_visibility;
         /// <summary>
@@ -57,12 +57,12 @@ namespace wpf_basic_menu
         /// </summary>
         public EnumPersonLimitation limitation_enum
         {
-            get { return mlimitatation_enum; }
+            get { return mlimitation_enum; }
             set
             {
-                if (mlimitatation_enum != value)
+                if (mlimitation_enum != value)
                 {
-                    mlimitatation_enum = value;
+                    mlimitation_enum = value;
                 }
             }
         }

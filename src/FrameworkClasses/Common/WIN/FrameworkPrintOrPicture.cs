@@ -54,7 +54,7 @@ namespace FrameworkClasses.Common.WIN
         // možnosti ukládání souboru
         StringBuilder buf = new StringBuilder();
 
-        double DeltaSiiska = 1;  // převod, tak, aby odpovídal výsledné šířce
+        double DeltaSirka = 1;  // převod, tak, aby odpovídal výsledné šířce
 
         // Filter entries come in label/pattern pairs split by '|', so each size option adds two
         // segments; FilterIndex in the switch below counts these pairs from 1.
@@ -63,14 +63,14 @@ namespace FrameworkClasses.Common.WIN
         // The scale maps the current width to 800 px, and the height is scaled by the same factor
         // to keep the aspect ratio; e.g. 1600x900 gives 0.5 and 800x450. A zero ActualWidth makes
         // this factor infinite.
-        DeltaSiiska = 800 / element.ActualWidth;
-        buf.Append("|Format 'Png' (velikost: ").Append("800").Append("x").Append((int)(element.ActualHeight * DeltaSiiska)).Append(" bodu)|*.png");
+        DeltaSirka = 800 / element.ActualWidth;
+        buf.Append("|Format 'Png' (velikost: ").Append("800").Append("x").Append((int)(element.ActualHeight * DeltaSirka)).Append(" bodu)|*.png");
 
-        DeltaSiiska = 640 / element.ActualWidth;
-        buf.Append("|Format 'Png' (velikost: ").Append("640").Append("x").Append((int)(element.ActualHeight * DeltaSiiska)).Append(" bodu)|*.png");
+        DeltaSirka = 640 / element.ActualWidth;
+        buf.Append("|Format 'Png' (velikost: ").Append("640").Append("x").Append((int)(element.ActualHeight * DeltaSirka)).Append(" bodu)|*.png");
 
-        DeltaSiiska = 320 / element.ActualWidth;
-        buf.Append("|Format 'Png' (velikost: ").Append("320").Append("x").Append((int)(element.ActualHeight * DeltaSiiska)).Append(" bodu)|*.png");
+        DeltaSirka = 320 / element.ActualWidth;
+        buf.Append("|Format 'Png' (velikost: ").Append("320").Append("x").Append((int)(element.ActualHeight * DeltaSirka)).Append(" bodu)|*.png");
 
 
         saveFileDialog.Filter = buf.ToString();
@@ -91,19 +91,19 @@ namespace FrameworkClasses.Common.WIN
 
         // Reset to 1 because the variable still holds the 320 px factor from building the filter
         // text; FilterIndex 1 (original size) has no case in the switch.
-        DeltaSiiska = 1;
+        DeltaSirka = 1;
 
         // zvolil uživatel jinou velikost než 100%?
         switch (saveFileDialog.FilterIndex)
         {
           case 2:
-            DeltaSiiska = 800 / element.ActualWidth;
+            DeltaSirka = 800 / element.ActualWidth;
             break;
           case 3:
-            DeltaSiiska = 640 / element.ActualWidth;
+            DeltaSirka = 640 / element.ActualWidth;
             break;
           case 4:
-            DeltaSiiska = 320 / element.ActualWidth;
+            DeltaSirka = 320 / element.ActualWidth;
             break;
         }
 
@@ -112,7 +112,7 @@ namespace FrameworkClasses.Common.WIN
         var oldTransform = element.LayoutTransform;
         // The scale goes through LayoutTransform rather than RenderTransform, so layout measures
         // the element at its scaled size and the bitmap below captures the whole scaled element.
-        element.LayoutTransform = new ScaleTransform(DeltaSiiska, DeltaSiiska);
+        element.LayoutTransform = new ScaleTransform(DeltaSirka, DeltaSirka);
         var oldHorizontalAlignment = element.HorizontalAlignment;
         var oldVerticalAlignment = element.VerticalAlignment;
 
@@ -129,7 +129,7 @@ namespace FrameworkClasses.Common.WIN
 
         // The bitmap size is the pre-scale size times the factor, at 96 DPI so that one
         // device-independent unit equals one pixel.
-        var bitmap = new RenderTargetBitmap((int)(puvodni_sirka * DeltaSiiska), (int)(puvodni_vyska * DeltaSiiska), 96, 96, PixelFormats.Default);
+        var bitmap = new RenderTargetBitmap((int)(puvodni_sirka * DeltaSirka), (int)(puvodni_vyska * DeltaSirka), 96, 96, PixelFormats.Default);
         bitmap.Render(element);
 
         png.Frames.Add(BitmapFrame.Create(bitmap));
