@@ -28,7 +28,6 @@ namespace wpf_basic_menu
         /// </summary>
         public List<(int, int, int)> FindPath((int f, int y, int x, EnumSide side, EnumPersonLimitation person) info)
         {
-            List<Node> frontier = new List<Node>();
             Node start_node = new Node((start.Item1, start.Item2, start.Item3), 0);
 
             start_node.path = new List<(int, int, int)>();
@@ -40,8 +39,6 @@ namespace wpf_basic_menu
             List<Node> closed = new List<Node>();
             List<Node> explored = new List<Node>();  // co je uz probrano
             Node current_node;
-
-            int steps = 0;
 
             // Linear scans through the open and explored lists make each step O(n); this is fine
             // for grids of a few hundred cells.
@@ -60,9 +57,6 @@ namespace wpf_basic_menu
                 }
 
 
-                closed.Clear();
-                // Expand returns a new list, so the Clear on the line before has no effect on the
-                // result.
                 closed = Expand(current_node.coords, info.person);
                 WriteInfo2Nodes(closed, current_node, (info.f, info.y, info.x));
 
@@ -75,7 +69,6 @@ namespace wpf_basic_menu
                         opened.Add(node);
                     }
                 }
-                steps++;
             }
 
             return new List<(int, int, int)>();
