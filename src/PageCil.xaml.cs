@@ -62,7 +62,7 @@ namespace wpf_basic_menu
             }
             else
             {
-                OpenCSVDirectory(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.TARGETS_ROOT_PATH, Enumerable.Last<string>(directory_path)));
+                OpenCSVDirectory(System.IO.Path.Combine(GlobConst.BASE_PATH, GlobConst.TARGETS_ROOT_PATH, directory_path.Last()));
             }
         }
 
@@ -226,7 +226,7 @@ namespace wpf_basic_menu
             try
             {
                 // Only IOException is caught; other errors, such as a bad path, reach the caller.
-                string[] lines = System.IO.File.ReadAllLines(@path);
+                string[] lines = System.IO.File.ReadAllLines(path);
                 FillEmtyCells(lines);
                 string[][] all_lines = FormatLinesToArray(lines);
                 List<ListBoxElement> elements = new List<ListBoxElement>();
